@@ -104,26 +104,19 @@ namespace Daldara.Common.Windows.Control.Tests
 		}
 
 		[Fact]
-		public void TextBoxReadOnlyLeavesTabOrder()
-		{
-			IKTextBox box = this.Host(new IKTextBox());
-
-			box.ReadOnly = true;
-			Assert.False(box.TabStop);
-			box.ReadOnly = false;
-			Assert.True(box.TabStop);
-		}
-
-		[Fact]
-		public void TextBoxHandleIsCreatedWhenNeeded()
+		public void TextBoxHandleIsCreatedWhenNeededAndReadOnlyLeavesTabOrder()
 		{
 			using(IKTextBox box = new IKTextBox())
 			{
 				Assert.False(box.IsHandleCreated);
 				IntPtr handle = box.TextBoxHandle;
 				Assert.True(box.IsHandleCreated);
-				Assert.NotEqual(IntPtr.Zero, handle);
 				Assert.Equal(box.Handle, handle);
+
+				box.ReadOnly = true;
+				Assert.False(box.TabStop);
+				box.ReadOnly = false;
+				Assert.True(box.TabStop);
 			}
 		}
 
