@@ -11,7 +11,7 @@ namespace Daldara.Common.Windows.Control{
 		private const int WM_LBUTTONDOWN = 0x0201;
 
 		private System.ComponentModel.Container components = null;
-		private bool _bChangedChange = false; // 체크박스 변경 여부
+		private bool _bChangedChange = true; // 체크박스 변경 여부 (Checked starts true)
 
 		/// <summary>
 		/// Raised from ValueChanged for subscribers.
@@ -63,7 +63,7 @@ namespace Daldara.Common.Windows.Control{
 			set{       
 				if(this.ShowCheckBox)
 				{
-					if(value.GetType() == typeof(System.DateTime))
+					if(value is System.DateTime)
 					{
 						this.Value = (DateTime)value;
 						this.Checked = true;
@@ -77,10 +77,11 @@ namespace Daldara.Common.Windows.Control{
 						this.Checked = false;
 					}
 					
+					this._bChangedChange = this.Checked;
 					this.Invalidate();
 					return;
 				}
-				else if(value.GetType() == typeof(System.DateTime))
+				else if(value is System.DateTime)
 				{
 					this.Value = (DateTime)value;
 				}

@@ -58,12 +58,14 @@ namespace Daldara.Common.Windows.Control
 
 		protected override void OnGotFocus(EventArgs e)
 		{
+			base.OnGotFocus(e);
 			// Selecting all on focus lets typing replace the whole value.
 			this.SelectAll();
 		}
 
 		protected override void OnLostFocus(EventArgs e)
 		{ 
+			base.OnLostFocus(e);
 			this.Select(0,0);
 		}
 

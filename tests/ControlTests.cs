@@ -93,6 +93,9 @@ namespace Daldara.Common.Windows.Control.Tests
 			Assert.True(other.Focus());
 			Application.DoEvents();
 			box.Select(0, 0);
+			string focus = "";
+			box.GotFocus += (sender, e) => focus += "got ";
+			box.LostFocus += (sender, e) => focus += "lost";
 
 			Assert.True(box.Focus());
 			Application.DoEvents();
@@ -101,6 +104,7 @@ namespace Daldara.Common.Windows.Control.Tests
 			Assert.True(other.Focus());
 			Application.DoEvents();
 			Assert.Equal(0, box.SelectionLength);
+			Assert.Equal("got lost", focus);
 		}
 
 		[Fact]
@@ -188,6 +192,9 @@ namespace Daldara.Common.Windows.Control.Tests
 			Assert.True(picker.Checked);
 			Assert.Equal(day, picker.Value);
 			Assert.Equal(day, picker.CValue);
+
+			picker.CValue = null;
+			Assert.Equal(DBNull.Value, picker.CValue);
 		}
 
 		[Fact]
@@ -200,6 +207,9 @@ namespace Daldara.Common.Windows.Control.Tests
 			Assert.Equal(day, picker.Value);
 
 			picker.CValue = DBNull.Value;
+			Assert.Equal(day, picker.CValue);
+
+			picker.CValue = null;
 			Assert.Equal(day, picker.CValue);
 		}
 
