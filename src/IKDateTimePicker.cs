@@ -11,7 +11,7 @@ namespace Daldara.Common.Windows.Control{
 		private const int WM_LBUTTONDOWN = 0x0201;
 
 		private System.ComponentModel.Container components = null;
-		private bool _bChangedChange = true; // 체크박스 변경 여부 (Checked starts true)
+		private bool _bReportedChecked = true; // 마지막으로 알린 체크 상태 (Checked starts true)
 
 		/// <summary>
 		/// Raised from ValueChanged for subscribers.
@@ -77,7 +77,7 @@ namespace Daldara.Common.Windows.Control{
 						this.Checked = false;
 					}
 					
-					this._bChangedChange = this.Checked;
+					this._bReportedChecked = this.Checked;
 					this.Invalidate();
 					return;
 				}
@@ -146,13 +146,13 @@ namespace Daldara.Common.Windows.Control{
 			if(m.Msg != WM_LBUTTONDOWN)return;
 
 
-			if(ShowCheckBox == true && _bChangedChange != Checked)
+			if(ShowCheckBox == true && _bReportedChecked != Checked)
 			{
 				if(this.CheckedChanged != null)
 				{
 					this.CheckedChanged(this, null);
 					// The last reported state is recorded only when a subscriber exists.
-					this._bChangedChange = Checked;
+					this._bReportedChecked = Checked;
 				}
 			}
 
