@@ -33,7 +33,7 @@ namespace Daldara.Common.Windows.Control{
 
 			Leave +=new EventHandler(this.IKDateTimePicker_Leave);
 		
-			EnabledChanged +=new EventHandler(IKDateTimePicker__EnabledChanged);
+			EnabledChanged +=new EventHandler(IKDateTimePicker_EnabledChanged);
 
 		}
 
@@ -132,7 +132,7 @@ namespace Daldara.Common.Windows.Control{
 		private void IKDateTimePicker_Leave(object sender, EventArgs e){
 		}
 
-		private void IKDateTimePicker__EnabledChanged(object sender, EventArgs e)
+		private void IKDateTimePicker_EnabledChanged(object sender, EventArgs e)
 		{
 			this.TabStop = this.Enabled;
 		}
