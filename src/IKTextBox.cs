@@ -116,7 +116,7 @@ namespace Daldara.Common.Windows.Control
 				}
 				catch(Exception)
 				{
-					return (IntPtr)0;				
+					return IntPtr.Zero;				
 				}
 			}
 		}
